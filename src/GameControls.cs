@@ -215,9 +215,9 @@ public class GameControls : MonoBehaviour {
 					btn_sound.normal.background = sound_on;
 						GameObject.Find("Audio_PoliceBackground").audio.volume = 0.25f;
 						GameObject.Find("Audio_PoliceSiren").audio.volume = 0.1f;
-						GameObject.Find("Audio_Gun").audio.volume = 0;
-						GameObject.Find("Audio_Crash_Sound").audio.volume = 0;
-						GameObject.Find("Audio_End_Game").audio.volume = 0;
+						GameObject.Find("Audio_Gun").audio.volume = 0.6f;
+						GameObject.Find("Audio_Crash_Sound").audio.volume = 1;
+						GameObject.Find("Audio_End_Game").audio.volume = 1;
 				}
 			}
 			

@@ -37,7 +37,7 @@ public class StartMenu : MonoBehaviour
 	static public bool	se_state		= true;
 	static public bool	sound_state		= true;
 	/// <summary>
-	/// Text shown on the sliding results panel. This class only reads it.
+	/// Unused: the sliding results panel shows LevelMenu.completed_text, which CurrentCompleted writes.
 	/// </summary>
 	static public string completed_text = string.Empty;
 	
@@ -345,7 +345,7 @@ public class StartMenu : MonoBehaviour
 			const string url = "https://plus.google.com/000000000000000000000";
 	      	Application.OpenURL(url);
 		}
-		if (GUI.Button(rect_sc_bg, completed_text, sc_bg))
+		if (GUI.Button(rect_sc_bg, LevelMenu.completed_text, sc_bg))
 		{
 		}
 		if (GUI.Button(rect_mod1, string.Empty, mod_1))
