@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -33,7 +34,7 @@ static class Program
 		switch (w[0])
 		{
 			case "click":
-				Engine.Click(float.Parse(w[1]), float.Parse(w[2]));
+				Engine.Click(Number(w[1]), Number(w[2]));
 				Engine.Frame();
 				break;
 			case "key":
@@ -41,7 +42,7 @@ static class Program
 				Engine.Frame();
 				break;
 			case "wait":
-				for (int i = (int)Math.Round(float.Parse(w[1]) / Engine.frame_time); i > 0 && !quit; i--)
+				for (int i = (int)Math.Round(Number(w[1]) / Engine.frame_time); i > 0 && !quit; i--)
 				{
 					Engine.Frame();
 					Report();
@@ -54,7 +55,7 @@ static class Program
 				break;
 			case "car":
 				Need("Car");
-				Scenes.PlaceCar(float.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3]));
+				Scenes.PlaceCar(Number(w[1]), Number(w[2]), Number(w[3]));
 				break;
 			case "hit":
 				Engine.Collide(Need("Car"), Need(w[1]));
@@ -62,8 +63,8 @@ static class Program
 				break;
 			case "wheels":
 				AntiRollBar bar = Need("Car").GetComponent<AntiRollBar>();
-				bar.wheel1.compression = float.Parse(w[1]);
-				bar.wheel2.compression = float.Parse(w[2]);
+				bar.wheel1.compression = Number(w[1]);
+				bar.wheel2.compression = Number(w[2]);
 				break;
 			case "show":
 				Show();
@@ -72,6 +73,11 @@ static class Program
 				throw new Exception("unknown command " + w[0]);
 		}
 	}
+
+	/// <summary>
+	/// Commands write numbers with a dot, whatever the machine's locale.
+	/// </summary>
+	static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
 	static GameObject Need(string name)
 	{

@@ -15,8 +15,6 @@ public static class Scenes
 
 	public static void Register()
 	{
-		// The level data is parsed with the current culture.
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		MadLevel.configuration.Clear();
 		Engine.AddScene(0, "Title", Title);
 		Engine.AddScene(1, "Mode1Menu", Menu);

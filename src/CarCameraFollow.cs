@@ -93,11 +93,11 @@ public class CarCameraFollow : MonoBehaviour {
 				rotationDamping = -rotationDamping; 
 				if(cameraState){
 					cameraState = false;
-					transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y - 180f, transform.rotation.z);
+					transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y - 180f, transform.rotation.eulerAngles.z);
 					cameraHeightState = false;
 				}else{
 					cameraState = true;
-					transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z);
+					transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
 				}
 			}
 		}

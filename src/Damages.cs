@@ -98,11 +98,11 @@ public class Damages : MonoBehaviour{
 		}
 		
 		
-		// Looked up once on the first mode 1 frame, with no retry.
+		// Looked up on each mode 1 frame until found, as the criminal may spawn after this runs.
 		if(!criminal_find)
 		{
 		criminal = GameObject.Find("criminal");
-		criminal_find = true;
+		criminal_find = criminal != null;
 		}
 				if(!GameControls.end_game_state)
 				{

@@ -125,6 +125,8 @@ public class GameControls : MonoBehaviour {
 	void Update () {
 	
 		if (Input.GetKeyDown(KeyCode.Escape)){
+			Time.timeScale = 1;
+			sr_start = false;
 			if (game_mode == 1) Application.LoadLevel(1);
 			if (game_mode == 2) Application.LoadLevel(3);
 			if (game_mode == 3) Application.LoadLevel(0);
@@ -214,7 +216,7 @@ public class GameControls : MonoBehaviour {
 					PlayerPrefs.SetInt("se",0);
 					btn_sound.normal.background = sound_on;
 						GameObject.Find("Audio_PoliceBackground").audio.volume = 0.25f;
-						GameObject.Find("Audio_PoliceSiren").audio.volume = 0.1f;
+						if (game_mode != 2 && game_mode != 3) GameObject.Find("Audio_PoliceSiren").audio.volume = 0.1f;
 						GameObject.Find("Audio_Gun").audio.volume = 0.6f;
 						GameObject.Find("Audio_Crash_Sound").audio.volume = 1;
 						GameObject.Find("Audio_End_Game").audio.volume = 1;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class LevelControls : MonoBehaviour {
 	/// <summary>
@@ -24,21 +25,21 @@ public class LevelControls : MonoBehaviour {
 		// Modes 1 and 2 need the timer and police damage; only mode 1 reads the rest, so entries
 		// for other modes may be shorter.
 		if (GameControls.game_mode_s == 1 || GameControls.game_mode_s == 2){		
-			game_time_c = float.Parse(levelData[0]);
-			police_damage_c = float.Parse(levelData[3]);
+			game_time_c = float.Parse(levelData[0], CultureInfo.InvariantCulture);
+			police_damage_c = float.Parse(levelData[3], CultureInfo.InvariantCulture);
 		}
 		if (GameControls.game_mode_s == 1){
-			jarj_time_c = float.Parse(levelData[1]);
-			crim_damage_c = float.Parse(levelData[2]);
+			jarj_time_c = float.Parse(levelData[1], CultureInfo.InvariantCulture);
+			crim_damage_c = float.Parse(levelData[2], CultureInfo.InvariantCulture);
 			spawn_crim_ccp = int.Parse(levelData[4]);
 			// Looks up the path point "PD0" followed by the number, so 5 finds "PD05"; that object
 			// must exist in the scene.
 			CCP crim_path = GameObject.Find("PD0" + spawn_crim_ccp).GetComponent<CCP>();
 			crim_path.spawn_criminal = true;
 			
-			car_x = float.Parse(levelData[5]);
-			car_z = float.Parse(levelData[6]);
-			car_rot_y = float.Parse(levelData[7]);
+			car_x = float.Parse(levelData[5], CultureInfo.InvariantCulture);
+			car_z = float.Parse(levelData[6], CultureInfo.InvariantCulture);
+			car_rot_y = float.Parse(levelData[7], CultureInfo.InvariantCulture);
 			
 			
 			// Only x, z and the y rotation come from the level data; height and the other axes

@@ -313,6 +313,7 @@ public class StartMenu : MonoBehaviour
 				btn_sound.normal.background = sound_on;
 				btn_bgm.normal.background = bgm_on;
 				btn_se.normal.background = se_on;
+				GameObject.Find("Audio_Intro").audio.volume = 1;
 				GameObject.Find("Audio_Intro").audio.Play();
 			}
 		}
@@ -378,7 +379,8 @@ public class StartMenu : MonoBehaviour
 					bgm_state = false;
 					PlayerPrefs.SetInt("bgm", 1);
 					btn_bgm.normal.background = bgm_off;
-					// Changes volume only and leaves the playing or paused state as it is.
+					// Changes volume only; turning music on also plays the intro if Start or the
+					// master button paused it.
 					GameObject.Find("Audio_Intro").audio.volume = 0;
 				}
 				else
@@ -387,6 +389,7 @@ public class StartMenu : MonoBehaviour
 					PlayerPrefs.SetInt("bgm", 0);
 					btn_bgm.normal.background = bgm_on;
 					GameObject.Find("Audio_Intro").audio.volume = 1;
+					if (!GameObject.Find("Audio_Intro").audio.isPlaying) GameObject.Find("Audio_Intro").audio.Play();
 				}
 			}
 			if (GUI.Button(rect_se, string.Empty, btn_se))

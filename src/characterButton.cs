@@ -96,7 +96,7 @@ public class characterButton : MonoBehaviour {
 			coffeehold.SetActive(false);
 			lasergunleft.SetActive(true);
 			lasergunright.SetActive(true);
-			frog.animation.wrapMode = WrapMode.Once;
+			frog.animation.wrapMode = WrapMode.Loop;
 			frog.animation.CrossFade("laser");
 		}
 		

@@ -36,8 +36,15 @@ public class JobTests : Play
 		Click(475, 273);
 		Assert.Equal(1, PlayerPrefs.GetInt("se"));
 		Assert.Equal("sound_off", Drawn("btn_sound").background);
+		Click(50, 50);
+		Assert.Equal(1f, intro.volume);
 		Click(510, 350);
 		Assert.Contains("url http://www.youtube.com/watch?v=XXXXXXXXXXX", Engine.events);
+		PlayerPrefs.SetInt("bgm", 1);
+		Open("Title");
+		Click(50, 430);
+		Click(475, 183);
+		Assert.True(Find("Audio_Intro").audio.isPlaying);
 	}
 
 	[Fact]
@@ -159,8 +166,10 @@ public class JobTests : Play
 		Assert.Equal("Mode1Menu", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
 		Level(1, 1);
+		Click(40, 40);
 		Escape();
 		Assert.Equal("Mode1Menu", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
@@ -226,6 +235,8 @@ public class JobTests : Play
 		Assert.True(Find("badgehold").activeSelf);
 		Assert.Null(Find("gunhold"));
 		Assert.True(Find("frog").animation.IsPlaying("badge"));
+		Click(335, 40);
+		Assert.Equal(WrapMode.Loop, Find("frog").animation.wrapMode);
 		Click(920, 40);
 		Assert.NotNull(Find("cardooropen"));
 		Assert.Null(Find("cardoorclose"));

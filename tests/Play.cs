@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,7 @@ public class Play
 {
 	public Play()
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		PlayerPrefs.saved.Clear();
 		Time.timeScale = 1f;
 		StartMenu.bgm_state = StartMenu.se_state = StartMenu.sound_state = true;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using MadLevelManager;
 using Xunit;
@@ -49,7 +50,12 @@ public class RuleTests : Play
 	[Fact]
 	public void Gun_hurts_only_within_25_fires_30_rounds_and_returns_only_when_reloaded()
 	{
-		Level(1, 1);
+		// Unity sets no order between scripts: here the car's run before the path point spawns the criminal.
+		Scenes.StartLevel(1, 1);
+		GameObject car = Find("Car");
+		Engine.objects.Remove(car);
+		Engine.objects.Insert(0, car);
+		Engine.Frame();
 		Wait(0.1f);
 		Scenes.PlaceCar(20f, -25f, 0f);
 		Click(745, 295);
@@ -99,9 +105,12 @@ public class RuleTests : Play
 		Assert.False(GameControls.complete_game);
 	}
 
-	[Fact]
-	public void Level_data_fields_are_read_in_order()
+	[Theory]
+	[InlineData("en-US")]
+	[InlineData("de-DE")]
+	public void Level_data_fields_are_read_in_order(string culture)
 	{
+		CultureInfo.CurrentCulture = new CultureInfo(culture);
 		Level(1, 2);
 		Wait(0.04f);
 		Assert.Equal(new Vector3(40f, 0f, 0f), Find("criminal").transform.position);
