@@ -32,8 +32,8 @@ public class CriminalSpawnCarController : MonoBehaviour {
 	void Start () {
 		// Statics survive scene loads, so they are reset on each Start.
 		eg_escape_width = 0.0f;
-		ratio_w = (float)Screen.width/StartMenu.scrWidth;
-		ratio_h = (float)Screen.height/StartMenu.scrHeight;
+		ratio_w = Screen.width/StartMenu.scrWidth;
+		ratio_h = Screen.height/StartMenu.scrHeight;
 		
         if(ratio_h > ratio_w){ ratio_w = ratio_h;}
         else{ratio_h = ratio_w;}

@@ -54,8 +54,8 @@ public class EndGame : MonoBehaviour {
 	
 	public float cont;public float cont2;
 	void Start () {
-		ratio_w = (float)Screen.width/StartMenu.scrWidth;
-		ratio_h = (float)Screen.height/StartMenu.scrHeight;
+		ratio_w = Screen.width/StartMenu.scrWidth;
+		ratio_h = Screen.height/StartMenu.scrHeight;
 		
 		rect_eg_bg = new Rect (185f*ratio_w, 27f*ratio_h, eg_bg_width*ratio_w, eg_bg_height*ratio_h);
 		rect_star_1 = new Rect (246f*ratio_w, 112f*ratio_h, star_width*ratio_w, star_height*ratio_h);
