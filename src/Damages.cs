@@ -60,12 +60,9 @@ public class Damages : MonoBehaviour{
 		
 		audio_gun = GameObject.Find("Audio_Gun");
 		
-		int gun_j_size = (int)(gun_j.fontSize * wRatio);
-		gun_j.fontSize = gun_j_size;
+		gun_j.fontSize = (int)(gun_j.fontSize * wRatio);
 		
-		int offsetx_gun = (int)(gun_j.contentOffset.x * wRatio);
-		int offsety_gun = (int)(gun_j.contentOffset.y * wRatio);
-		gun_j.contentOffset = new Vector2(offsetx_gun,offsety_gun);
+		gun_j.contentOffset = new Vector2((int)(gun_j.contentOffset.x * wRatio),(int)(gun_j.contentOffset.y * wRatio));
 		
 		// Start width kept as the reference for EndGame's damage ratio.
 		eg_start_police_damage_width = rect_police_damage.width;

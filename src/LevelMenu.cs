@@ -32,15 +32,8 @@ public class LevelMenu : MonoBehaviour {
 		
 		// This rescales the shared style in place, so each Start multiplies the font size and
 		// offset again by the current ratio.
-		float tmp_fontSize = sc_bg.fontSize;
-		int sc_fontSize = (int)(tmp_fontSize*ratio_w);
-		float tmp_sc_x = sc_bg.contentOffset.x;
-		int sc_OffsetX = (int)(tmp_sc_x*ratio_w);
-		float tmp_sc_y = sc_bg.contentOffset.y;
-		int sc_OffsetY = (int)(tmp_sc_y*ratio_h);
-		
-		sc_bg.fontSize = sc_fontSize;
-		sc_bg.contentOffset = new Vector2(sc_OffsetX, sc_OffsetY);
+		sc_bg.fontSize = (int)(sc_bg.fontSize*ratio_w);
+		sc_bg.contentOffset = new Vector2((int)(sc_bg.contentOffset.x*ratio_w), (int)(sc_bg.contentOffset.y*ratio_h));
 	}
 	
 	// Update is called once per frame

@@ -194,15 +194,8 @@ public class StartMenu : MonoBehaviour
 		
 		// Scales the results text once, truncating to whole pixels. The offset uses ratio_w for
 		// both axes, which equals ratio_h here.
-		float		tempFontSize = sc_bg.fontSize;
-		int			tempFontSize1 = (int)(tempFontSize * ratio_w);
-		float		tempContentOffsetX = sc_bg.contentOffset.x;
-		int			tempContentOffsetX1 = (int)(tempContentOffsetX * ratio_w);
-		float		tempContentOffsetY = sc_bg.contentOffset.y;
-		int			tempContentOffsetY1 = (int)(tempContentOffsetY * ratio_w);
-		
-		sc_bg.fontSize = tempFontSize1;
-		sc_bg.contentOffset = new Vector2(tempContentOffsetX1, tempContentOffsetY1);
+		sc_bg.fontSize = (int)(sc_bg.fontSize * ratio_w);
+		sc_bg.contentOffset = new Vector2((int)(sc_bg.contentOffset.x * ratio_w), (int)(sc_bg.contentOffset.y * ratio_w));
 	}
 	
 	/// <summary>
