@@ -84,7 +84,7 @@ public class GameControls : MonoBehaviour {
 		
 		// Covers the 800x480 reference area scaled, so it fills the screen only when the aspect
 		// matches it.
-		rect_transparent_bg = new Rect(0f, 0f, 800f*ratio_w, 480f*ratio_h);
+		rect_transparent_bg = new Rect(0f, 0f, StartMenu.scrWidth*ratio_w, StartMenu.scrHeight*ratio_h);
 		
 		//sound
 		if (PlayerPrefs.GetInt("bgm") != 1 || PlayerPrefs.GetInt("se") != 1) {

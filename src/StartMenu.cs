@@ -119,7 +119,7 @@ public class StartMenu : MonoBehaviour
 		if (ratio_h > ratio_w)	ratio_w = ratio_h;
 		else				 	ratio_h = ratio_w;
 		
-		rect_background		= new Rect(0, 0, 800 * ratio_w, 480 * ratio_h);
+		rect_background		= new Rect(0, 0, scrWidth * ratio_w, scrHeight * ratio_h);
 		rect_sound			= new Rect(Screen.width / 80, Screen.height / 48, btn_width * ratio_w, btn_height * ratio_h);
 		// Using ratio_w for a height here matches ratio_h, because the two are equal after the
 		// step above.
@@ -142,7 +142,7 @@ public class StartMenu : MonoBehaviour
 		rect_mod1			= new Rect(Screen.width / 2 - ((mod_width * 1.5f  * ratio_w) + (20f * ratio_w)), Screen.height - (mod_height * ratio_w + Screen.height / 48f * 1.5f) + (200f * ratio_w), mod_width * ratio_w, mod_height * ratio_h);
 		rect_mod2			= new Rect(Screen.width / 2 - ((mod_width / 2) * ratio_w), Screen.height - (mod_height * ratio_w + Screen.height / 48f * 1.5f) + (200f * ratio_w), mod_width * ratio_w, mod_height * ratio_h);
 		rect_mod3			= new Rect(Screen.width / 2 - (-mod_width / 2 * ratio_w - 20f * ratio_w), Screen.height - (mod_height * ratio_w + Screen.height / 48f * 1.5f) + (200f * ratio_w), mod_width * ratio_w, mod_height * ratio_h);
-		rect_transparent_bg	= new Rect(0, 0, 800 * ratio_w, 480 * ratio_h);
+		rect_transparent_bg	= new Rect(0, 0, scrWidth * ratio_w, scrHeight * ratio_h);
 		rect_set_exit		= new Rect(561 * ratio_w, 77 * ratio_h, set_exit_width * ratio_w, set_exit_height * ratio_h);
 		
 		// A stored 0 means on. A missing key reads as 0, so sound starts on.
