@@ -216,7 +216,7 @@ public class StartMenu : MonoBehaviour
 			rect_mod3.position = new Vector2(rect_mod3.position.x, rect_mod3.position.y - Time.deltaTime * speed);
 			rect_start.position	= new Vector2(rect_start.position.x, rect_start.position.y + Time.deltaTime * speed);
 			
-			// The mode buttons stop at their resting spot, which is the line-123 position without
+			// The mode buttons stop at their resting spot, which is their position from Start without
 			// the 200-unit drop.
 			if (rect_mod1.position.y <= Screen.height - (mod_height * ratio_w + Screen.height / 48f * 1.5f))
 			{
