@@ -4,7 +4,7 @@ using MadLevelManager;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on. Level N's data is the example's: tick 1 s, reload 0.1+0.01N s,
+/// The rules that the features rest on. Level N's data is the example's: tick 1 s, reload 0.1+0.01N s,
 /// crim_damage 2.5+0.25(N-1), police_damage 10+N; mode 1 bars start at -200, the escape bar in 60 ticks.
 /// </summary>
 public class RuleTests : Play

@@ -4,9 +4,9 @@ using MadLevelManager;
 using Xunit;
 
 /// <summary>
-/// One test a job, from its start. Screen 800x480; the rects are those of the example's scenes.
+/// One test a feature, from its start. Screen 800x480; the rects are those of the example's scenes.
 /// </summary>
-public class JobTests : Play
+public class FeatureTests : Play
 {
 	[Fact]
 	public void Start_then_a_mode_button_slides_the_menu_out_and_loads_that_mode()
