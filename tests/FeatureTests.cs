@@ -100,7 +100,7 @@ public class FeatureTests : Play
 		Assert.True(GameControls.end_game_state && GameControls.complete_game);
 		Assert.NotNull(Drawn("eg_text_perfect"));
 		Assert.True(MadLevelProfile.GetLevelBoolean("Mode_1_Level 1", "star_3"));
-		Assert.True(MadLevelProfile.IsCompleted("Mode_1_Level 1"));
+		Assert.True(MadLevelProfile.GetLevelBoolean("Mode_1_Level 1", "completed"));
 	}
 
 	[Fact]
@@ -117,7 +117,7 @@ public class FeatureTests : Play
 		Assert.False(GameControls.end_game_state);
 		Park();
 		Assert.True(GameControls.end_game_state && GameControls.complete_game);
-		Assert.True(MadLevelProfile.IsCompleted("Mode_2_Level 1"));
+		Assert.True(MadLevelProfile.GetLevelBoolean("Mode_2_Level 1", "completed"));
 	}
 
 	[Fact]
@@ -234,7 +234,7 @@ public class FeatureTests : Play
 		Click(125, 40);
 		Assert.True(Find("badgehold").activeSelf);
 		Assert.Null(Find("gunhold"));
-		Assert.True(Find("frog").animation.IsPlaying("badge"));
+		Assert.Equal("badge", Find("frog").animation.playing);
 		Click(335, 40);
 		Assert.Equal(WrapMode.Loop, Find("frog").animation.wrapMode);
 		Click(920, 40);

@@ -22,7 +22,7 @@ public class RuleTests : Play
 		Park();
 		Assert.NotNull(Drawn(text));
 		Assert.Equal(stars, new MadLevelQuery().ForGroup("Mode 2").OfLevelType(MadLevel.Type.Level).SelectProperty("star_1", "star_2", "star_3").CountEnabled());
-		Assert.Equal(stars > 0, MadLevelProfile.IsCompleted("Mode_2_Level 1"));
+		Assert.Equal(stars > 0, MadLevelProfile.GetLevelBoolean("Mode_2_Level 1", "completed"));
 		Assert.Equal(stars > 0 ? "btn_next_n" : "btn_next_o", Drawn("btn_next").background);
 	}
 

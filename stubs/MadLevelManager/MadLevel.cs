@@ -85,6 +85,5 @@ namespace MadLevelManager
 		}
 
 		public static void SetCompleted(string levelName, bool completed) { SetLevelBoolean(levelName, "completed", completed); }
-		public static bool IsCompleted(string levelName) { return GetLevelBoolean(levelName, "completed"); }
 	}
 }

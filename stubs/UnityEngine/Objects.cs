@@ -164,7 +164,6 @@ namespace UnityEngine
 		public string playing { get; private set; }
 
 		public void CrossFade(string animation) { playing = animation; }
-		public bool IsPlaying(string name) { return playing == name; }
 	}
 
 	public class Collision
